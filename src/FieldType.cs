@@ -1,0 +1,14 @@
+/// <summary>
+/// FieldType enum
+/// </summary>
+public enum FieldType
+{
+    /// <summary>
+    /// Search with QR code
+    /// </summary>
+    QR,
+    /// <summary>
+    /// Search with Vuforia
+    /// </summary>
+    VUFORIA
+}

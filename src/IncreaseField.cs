@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class IncreaseField : MonoBehaviour
+{
+
+    public void Increase(int i)
+    {
+        GameManager.Instance.IncreaseField(i);
+    }
+}

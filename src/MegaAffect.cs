@@ -1,0 +1,16 @@
+//------------------------------------------
+//			Affect enum
+//------------------------------------------
+using UnityEngine;
+
+public enum MegaAffect
+{
+	X,
+	Y,
+	Z,
+	XY,
+	XZ,
+	YZ,
+	XYZ,
+	None,
+};

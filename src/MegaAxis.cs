@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum MegaAxis
+{
+	X,
+	Y,
+	Z,
+}

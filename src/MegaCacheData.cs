@@ -1,0 +1,13 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Cache data
+/// </summary>
+[Serializable]
+public enum MegaCacheData
+{
+	Mesh,
+	File,
+	Image,
+}

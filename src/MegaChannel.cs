@@ -1,0 +1,7 @@
+public enum MegaChannel
+{
+	Red,
+	Green,
+	Blue,
+	Alpha
+};

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public struct MegaCloseFace
+{
+	public int	face;
+	public float	dist;
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// MeshShapeType
+/// </summary>
+public enum MeshShapeType
+{
+	Fill,
+	Tube,
+	Box,
+	Ribbon,
+}

@@ -1,0 +1,7 @@
+public enum ScannerState
+{
+    STOPPED,
+    QR,
+    IMAGETARGET,
+    QR_IMAGETARGET
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class SetField : MonoBehaviour
+{
+    public void Set(int fieldNumber)
+    {
+    }
+}

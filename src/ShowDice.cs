@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class ShowDice : MonoBehaviour
+{
+
+    public void Show()
+    {
+        Dice.Instance.Show();
+    }
+}
