@@ -32,7 +32,7 @@ public class FieldQuiz : MonoBehaviour
     {
         QuizContent q = QuizDatabase.QuizList[groupIndex * 5 + Random.Range(0, 5)];
 
-        if (q.type == QuizContent.Type.A)
+        if (q.type == QuizContent.QuizType.Text)
         {
             InitQuizTypeA(q);
         }

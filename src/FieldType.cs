@@ -10,5 +10,9 @@ public enum FieldType
     /// <summary>
     /// Search with Vuforia
     /// </summary>
-    VUFORIA
+    VUFORIA,
+    /// <summary>
+    /// Triggered by its QR code alone
+    /// </summary>
+    TRIGGER
 }
