@@ -1,5 +1,5 @@
 public enum GameType
 {
     HOME = 1,
-    GIANT = 1
+    GIANT = 2
 }
