@@ -54,16 +54,13 @@ public class AppManager : MonoBehaviour
             DontDestroyOnLoad(gameObject);
             lastLoadedScenes = new Stack();
         }
-        // A newer instance replaces the older one but takes over its scene history. Because of the
-        // return, a replacing instance skips the setup below: no reachability loop, orientation,
-        // fade or button sounds.
+        // A newer instance replaces the older one but takes over its scene history.
         if (Instance != this)
         {
             lastLoadedScenes = Instance.lastLoadedScenes;
             Destroy(Instance.gameObject);
             Instance = this;
             DontDestroyOnLoad(gameObject);
-            return;
         }
 
         // Scene 0 is seeded as the root, so Peek never meets an empty stack and back navigation
