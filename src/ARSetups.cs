@@ -76,6 +76,7 @@ public class ARSetups : MonoBehaviour
 
         var renderConfig = Vuforia.VuforiaRenderer.Instance.GetVideoBackgroundConfig();
         renderConfig.reflection = isMiror ? Vuforia.VuforiaRenderer.VideoBackgroundReflection.ON : Vuforia.VuforiaRenderer.VideoBackgroundReflection.OFF;
+        Vuforia.VuforiaRenderer.Instance.SetVideoBackgroundConfig(renderConfig);
 
         Vuforia.CameraDevice.Instance.Init(isFront ? Vuforia.CameraDevice.CameraDirection.CAMERA_FRONT : Vuforia.CameraDevice.CameraDirection.CAMERA_BACK);
 
