@@ -4,5 +4,6 @@ public class SetField : MonoBehaviour
 {
     public void Set(int fieldNumber)
     {
+        GameManager.Instance.JumpField(fieldNumber);
     }
 }
