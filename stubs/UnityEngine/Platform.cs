@@ -70,7 +70,11 @@ namespace UnityEngine
         }
 
         public static void OpenURL(string url) => Console.WriteLine("OpenURL: " + url);
-        public static void Quit() => quitting?.Invoke();
+        public static void Quit()
+        {
+            Console.WriteLine("Application.Quit");
+            quitting?.Invoke();
+        }
         internal static void Log(string message, string stackTrace, LogType type) => logMessageReceived?.Invoke(message, stackTrace, type);
     }
 
