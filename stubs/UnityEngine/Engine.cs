@@ -73,7 +73,7 @@ namespace UnityEngine
                     if (f.GetValue(component) != null || t.IsValueType || typeof(Object).IsAssignableFrom(t) || !(f.IsPublic || f.IsDefined(typeof(SerializeField)))) continue;
                     if (t == typeof(string)) f.SetValue(component, "");
                     else if (t.IsArray) f.SetValue(component, Array.CreateInstance(t.GetElementType(), 0));
-                    else if ((t.Attributes & TypeAttributes.Serializable) != 0 && !typeof(Delegate).IsAssignableFrom(t) && t.GetConstructor(Type.EmptyTypes) != null) f.SetValue(component, Activator.CreateInstance(t));
+                    else if (t.IsDefined(typeof(SerializableAttribute), false) && !typeof(Delegate).IsAssignableFrom(t) && t.GetConstructor(Type.EmptyTypes) != null) f.SetValue(component, Activator.CreateInstance(t));
                 }
             }
         }
