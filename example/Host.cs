@@ -71,7 +71,7 @@ public class Host
                     Swipe(new Vector2(Number(words[1]), Number(words[2])), new Vector2(Number(words[3]), Number(words[4])), Number(words[5]));
                     break;
                 case "touch5":
-                    for (var i = 0; i < 5; i++) Input.touches.Add(new Touch { fingerId = i, phase = i == 4 ? TouchPhase.Ended : TouchPhase.Stationary });
+                    for (var i = 0; i < 5; i++) Input.touches.Add(new Touch { phase = i == 4 ? TouchPhase.Ended : TouchPhase.Stationary });
                     Frame();
                     break;
                 case "key":
@@ -109,7 +109,7 @@ public class Host
     /// <summary>
     /// Runs one frame, once the scanner's decoding on the worker thread is done.
     /// </summary>
-    public void Frame()
+    private void Frame()
     {
         while (Loom.running > 0) Thread.Sleep(1);
         if (paced)

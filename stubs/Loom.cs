@@ -58,4 +58,12 @@ public class Loom : MonoBehaviour
         }
         foreach (var action in actions) Engine.Run(action);
     }
+
+    /// <summary>
+    /// What was queued for the main thread goes with the object that runs it.
+    /// </summary>
+    private void OnDestroy()
+    {
+        lock (queue) queue.Clear();
+    }
 }

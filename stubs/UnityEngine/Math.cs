@@ -1,7 +1,6 @@
 // Stand-in for the game engine's maths types (namespace UnityEngine): vectors, rotations,
 // colours, Mathf and a seedable Random, with the members the scripts and the other stand-ins use.
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
@@ -17,11 +16,9 @@ namespace UnityEngine
 
         public float magnitude => (float)Math.Sqrt(x * x + y * y);
 
-        public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
         public static Vector2 operator /(Vector2 a, float d) => new Vector2(a.x / d, a.y / d);
         public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
         public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
-        public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1})", x, y);
     }
 
     public struct Vector3
@@ -67,8 +64,6 @@ namespace UnityEngine
             var d = target - current;
             return d.magnitude <= maxDistanceDelta ? target : current + d.normalized * maxDistanceDelta;
         }
-
-        public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1})", x, y, z);
     }
 
     /// <summary>

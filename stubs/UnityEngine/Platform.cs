@@ -13,8 +13,6 @@ namespace UnityEngine
     public enum LogType
     {
         Error,
-        Assert,
-        Warning,
         Log,
         Exception
     }
@@ -58,7 +56,6 @@ namespace UnityEngine
         public static event Action quitting;
 
         public static string streamingAssetsPath => Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
-        public static string dataPath => AppContext.BaseDirectory;
 
         /// <summary>
         /// This machine's network state, unless the host has set one.
@@ -81,9 +78,6 @@ namespace UnityEngine
     public enum ScreenOrientation
     {
         Portrait,
-        PortraitUpsideDown,
-        LandscapeLeft,
-        LandscapeRight,
         AutoRotation
     }
 
