@@ -150,8 +150,8 @@ public static class Scenes
         Popup(pic.panelEndLost, "OK", false, 0);
 
         c = Field(3, "Multiplier", ShowDice, multiplier.SetDice);
-        Popup(c, "Single", false, 0, () => multiplier.SetMultiplier(1));
-        Popup(c, "Double", false, 0, () => multiplier.SetMultiplier(2));
+        Popup(c, "Single", false, 0, () => multiplier.SetMultiplier(1)).gameObject.AddComponent<ButtonContainer>().intValue = 1;
+        Popup(c, "Double", false, 0, () => multiplier.SetMultiplier(2)).gameObject.AddComponent<ButtonContainer>().intValue = 2;
 
         c = Field(4, "MilkCan", jump.Jump, ar: true);
         var milk = c.AddComponent<FieldMilkCan>();
