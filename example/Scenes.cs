@@ -163,7 +163,8 @@ public static class Scenes
         milk.transformMessage = Add<Renderer>(milk.contentAR, "Message").transform;
         milk.panelPopup = Obj("Popup", c);
         Popup(milk.panelPopup, "Start", true, 0, milk.StartContent);
-        milk.panelEndLabels = Enumerable.Range(0, 3).Select(i => Button(Obj("Mail" + i, c, false), "OK", milk.OnFieldEnd).transform.parent.gameObject).ToArray();
+        milk.panelEndLabels = Enumerable.Range(0, 3).Select(i => Obj("Mail" + i, c, false)).ToArray();
+        foreach (var mail in milk.panelEndLabels) Button(mail, "OK", milk.OnFieldEnd);
 
         c = Field(5, "ARContent", ShowDice, ar: true);
         var content = c.AddComponent<FieldARContent>();

@@ -10,19 +10,25 @@ public class FieldTests : Play
     public void QuizMovesForwardOnTheRightAnswerAndBackOnAWrongOne()
     {
         Open(1);
-        Do("click Board/Field01/Quiz/Popup/Start");
-        var panel = Active("Board/Field01/Quiz/QuizA") ? "Board/Field01/Quiz/QuizA/" : "Board/Field01/Quiz/QuizB/";
-        var quiz = QuizDatabase.QuizList.Single(q => LanguageManager.Instance.GetLabel(q.question) == Get<Text>(panel + "Question").text);
+        var (panel, quiz) = StartQuiz("Board/Field01/Quiz/");
         Assert.Equal(panel.EndsWith("QuizA/"), quiz.type == QuizContent.QuizType.Text);
         Do("click " + panel + "Answer" + quiz.answerCorrectIndex, "click Board/Field01/Quiz/Right/OK");
         Assert.Equal("Lépj előre 1 mezőt!", Label());
         Cheat("5");
         Scan("field07");
-        Do("click Board/Field07/Quiz/Popup/Start");
-        panel = Active("Board/Field07/Quiz/QuizA") ? "Board/Field07/Quiz/QuizA/" : "Board/Field07/Quiz/QuizB/";
-        quiz = QuizDatabase.QuizList.Single(q => LanguageManager.Instance.GetLabel(q.question) == Get<Text>(panel + "Question").text);
+        (panel, quiz) = StartQuiz("Board/Field07/Quiz/");
         Do("click " + panel + "Answer" + (quiz.answerCorrectIndex + 1) % 4, "click Board/Field07/Quiz/Wrong/OK");
         Assert.Equal("Lépj vissza 1 mezőt!", Label());
+    }
+
+    /// <summary>
+    /// Starts the quiz at PATH: the panel it shows, and the quiz whose question stands there.
+    /// </summary>
+    private (string, QuizContent) StartQuiz(string path)
+    {
+        Do("click " + path + "Popup/Start");
+        var panel = path + (Active(path + "QuizA") ? "QuizA/" : "QuizB/");
+        return (panel, QuizDatabase.QuizList.Single(q => LanguageManager.Instance.GetLabel(q.question) == Get<Text>(panel + "Question").text));
     }
 
     [Fact]

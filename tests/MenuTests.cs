@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -126,15 +127,16 @@ public class MenuTests : Play
     [Fact]
     public void LowersTheQualityOnLowMemoryOnly()
     {
-        var memory = SystemInfo.systemMemorySize;
-        QualitySettings.SetQualityLevel(1);
-        host = new Host(1f / 30, false);
-        Assert.Equal(memory < 512 ? 0 : 1, QualitySettings.GetQualityLevel());
-        SystemInfo.systemMemorySize = 256;
-        QualitySettings.SetQualityLevel(1);
-        host = new Host(1f / 30, false);
-        SystemInfo.systemMemorySize = memory;
-        Assert.Equal(0, QualitySettings.GetQualityLevel());
+        var machine = SystemInfo.systemMemorySize;
+        var levels = new[] { 4096, 256 }.Select(memory =>
+        {
+            SystemInfo.systemMemorySize = memory;
+            QualitySettings.SetQualityLevel(1);
+            host = new Host(1f / 30, false);
+            return QualitySettings.GetQualityLevel();
+        }).ToArray();
+        SystemInfo.systemMemorySize = machine;
+        Assert.Equal(new[] { 1, 0 }, levels);
     }
 
     [Fact]

@@ -142,7 +142,7 @@ namespace UnityEngine
             EndOfFrame();
         }
 
-        private static IEnumerable<Component> Active() => objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components);
+        internal static IEnumerable<Component> Active() => objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components);
 
         private static void EndOfFrame()
         {

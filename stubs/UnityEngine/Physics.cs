@@ -2,6 +2,7 @@
 // forces push and turn and drag slows, and a floor at y = 0 that stops a falling body and reports
 // the collision. Renderer and Collider only carry their enabled flag.
 using System;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -75,7 +76,7 @@ namespace UnityEngine
                 if (!grounded)
                 {
                     grounded = true;
-                    foreach (var b in gameObject.GetComponents<MonoBehaviour>()) Engine.Call(b, "OnCollisionEnter", hit);
+                    foreach (var b in gameObject.components.OfType<MonoBehaviour>().ToList()) Engine.Call(b, "OnCollisionEnter", hit);
                 }
             }
             else if (p.y > 0)
