@@ -29,7 +29,7 @@ public class ARSetups : MonoBehaviour
         // Stopping running coroutines keeps an earlier restart or setup from interleaving with
         // this one.
         StopAllCoroutines();
-        StartCoroutine(RestartCamera(isFrontCamera, isFrontCameraMirrored));
+        StartCoroutine(RestartCamera(isFrontCamera, isFrontCamera && isFrontCameraMirrored));
     }
 
     private void OnVuforiaStarted()
