@@ -90,6 +90,7 @@ public class Host
                     Application.internetReachability = Enum.Parse<NetworkReachability>(arg);
                     break;
                 case "show":
+                    Console.WriteLine(Device());
                     foreach (var root in Engine.objects.Where(g => g.transform.parent == null).ToList()) Show(root, "");
                     break;
                 case "quit":
@@ -131,10 +132,16 @@ public class Host
     private static float Number(string s) => float.Parse(s, CultureInfo.InvariantCulture);
 
     /// <summary>
-    /// Acts on the active, interactable T at PATH within a frame's input.
+    /// Acts on the active, interactable T at PATH within a frame's input, unless the loading screen covers the screen and takes the touch.
     /// </summary>
     private void Use<T>(string path, Action<T> act) where T : Selectable
     {
+        var app = AppManager.Instance;
+        if (app && app.loadingScreen && app.loadingScreen.gameObject.activeInHierarchy)
+        {
+            Console.WriteLine("The loading screen covers the screen");
+            return;
+        }
         var target = Find(path)?.GetComponent<T>();
         if (target == null || !target.gameObject.activeInHierarchy || !target.interactable) Console.WriteLine("No active, interactable " + typeof(T).Name + " at " + path);
         else Engine.Run(() => act(target));
@@ -183,6 +190,19 @@ public class Host
     }
 
     /// <summary>
+    /// One line of what the device shows: the screen's orientation, the quality level and the AR camera.
+    /// </summary>
+    private static string Device()
+    {
+        var turns = new[] { ("portrait", Screen.autorotateToPortrait), ("upside down", Screen.autorotateToPortraitUpsideDown), ("landscape left", Screen.autorotateToLandscapeLeft), ("landscape right", Screen.autorotateToLandscapeRight) };
+        var allowed = Screen.orientation == ScreenOrientation.AutoRotation ? " (" + string.Join(", ", turns.Where(t => t.Item2).Select(t => t.Item1)) + ")" : "";
+        var camera = CameraDevice.Instance;
+        var mirrored = VuforiaRenderer.Instance.GetVideoBackgroundConfig().reflection == VuforiaRenderer.VideoBackgroundReflection.ON;
+        return "Screen " + Screen.orientation + allowed + ", quality " + QualitySettings.GetQualityLevel() + ", camera " + (camera.direction == CameraDevice.CameraDirection.CAMERA_FRONT ? "front" : "back")
+            + (camera.started ? " running" : " stopped") + (mirrored ? ", mirrored" : ", not mirrored") + ", flash " + (camera.flash ? "on" : "off") + ", focus " + camera.focusMode;
+    }
+
+    /// <summary>
     /// Prints an active object and what a person would see of it, then its active children.
     /// </summary>
     private static void Show(GameObject g, string indent)
@@ -219,6 +239,9 @@ public class Host
                     break;
                 case ParticleSystem p:
                     seen.Add("particles " + p.particleCount + (p.isPlaying ? " playing" : ""));
+                    break;
+                case Renderer r when !r.enabled:
+                    seen.Add("hidden");
                     break;
                 case VideoPlayer v when v.isPlaying:
                     seen.Add("video " + v.url);

@@ -44,7 +44,8 @@ public class BoardTests : Play
         Assert.False(Active("UI/LabelAR"));
         Do("target Target05 lost", "wait 0.1");
         Assert.Contains("Vuforia lost: Target05", Printed());
-        Assert.False(Get<Renderer>("Board/Field05/ARContent/Model").enabled);
+        Do("show");
+        Assert.Contains("Model: hidden", Printed());
         Assert.True(Active("UI/LabelAR"));
     }
 
@@ -115,12 +116,10 @@ public class BoardTests : Play
         Assert.True(Active("UI/ChangePicture"));
         Do("wait 1.2");
         Assert.False(Active("UI/ChangePicture"));
-        Assert.Equal(CameraDevice.CameraDirection.CAMERA_FRONT, CameraDevice.Instance.direction);
-        Assert.True(CameraDevice.Instance.started);
-        Assert.Equal(VuforiaRenderer.VideoBackgroundReflection.ON, VuforiaRenderer.Instance.GetVideoBackgroundConfig().reflection);
-        Do("click UI/BackCamera", "click UI/Flash", "wait 1.2");
-        Assert.Equal(CameraDevice.CameraDirection.CAMERA_BACK, CameraDevice.Instance.direction);
-        Assert.True(CameraDevice.Instance.flash);
+        Do("show");
+        Assert.Contains("camera front running, mirrored, flash off", Printed());
+        Do("click UI/BackCamera", "click UI/Flash", "wait 1.2", "show");
+        Assert.Contains("camera back running, not mirrored, flash on", Printed());
         CameraDevice.Instance.SetFlashTorchMode(false);
         Do("pause", "resume", "wait 1.1");
         Assert.True(CameraDevice.Instance.flash);

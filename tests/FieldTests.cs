@@ -76,7 +76,7 @@ public class FieldTests : Play
     [Fact]
     public void PlayerNameSetsTheWheelsJumpBack()
     {
-        Do("type Menu/Name Anna");
+        Do("wait 1.2", "type Menu/Name Anna");
         Assert.Equal("Anna", Config.NAME);
         Spin(2);
         Do("click Board/Field11/Wheel/BackByName/OK");
@@ -150,7 +150,7 @@ public class FieldTests : Play
     [Fact]
     public void FinishShowsTheEndAndFireworksOnEitherBoard()
     {
-        Do("click Menu/Giant");
+        Do("wait 1.2", "click Menu/Giant");
         Assert.Equal(GameType.GIANT, Config.GAME_TYPE);
         Celebrate();
         Assert.Equal(Vector3.one * 3, Host.Find("Board/Field12/Finish/Show").transform.localScale);

@@ -8,7 +8,8 @@ public class MenuTests : Play
     [Fact]
     public void NavigatesScenesWithHistoryBackKeyFadeAndDelayedLoad()
     {
-        Do("wait 0.5");
+        Do("click Menu/Play", "wait 0.5");
+        Assert.Contains("The loading screen covers the screen", Printed());
         Assert.True(Get<Image>("AppManager/LoadingScreen").color.a < 1);
         Do("wait 0.7", "click Menu/Play", "wait 1.5");
         Assert.True(Active("GameManager"));
@@ -71,7 +72,7 @@ public class MenuTests : Play
         host = new Host(1f / 30, false);
         Assert.Equal(ScreenOrientation.AutoRotation, Screen.orientation);
         Assert.False(Screen.autorotateToLandscapeLeft);
-        Do("click Menu/Next");
+        Do("wait 1.2", "click Menu/Next");
         Assert.True(Get<AudioSource>("AppManager").isPlaying);
         ToBoard();
         Do("click UI/Flash");
@@ -85,17 +86,17 @@ public class MenuTests : Play
     public void SwitchesLanguage()
     {
         Assert.Equal("Társasjáték", Get<Text>("Menu/Title").text);
-        Do("click Menu/English");
+        Do("wait 1.2", "click Menu/English");
         Assert.Equal("Board game", Get<Text>("Menu/Title").text);
         Assert.Equal("flag_en", Get<Image>("Menu/Flag").sprite.name);
-        Do("wait 1.2", "click Menu/Play", "wait 2.5");
+        Do("click Menu/Play", "wait 2.5");
         Assert.Equal("Go to field START!", Label());
     }
 
     [Fact]
     public void ConditionButtonsFollowTheNameAndTheToggles()
     {
-        Do("wait 0.1");
+        Do("wait 1.2");
         Assert.False(Get<Button>("Menu/NameOK").interactable);
         Do("type Menu/Name Anna");
         Assert.True(Get<Button>("Menu/NameOK").interactable);
@@ -113,7 +114,7 @@ public class MenuTests : Play
     public void MovesBetweenMenuScreensUnlessAPopupIsOpen()
     {
         var menu = Get<Animator>("Menu");
-        Do("click Menu/Next", "click Menu/Next");
+        Do("wait 1.2", "click Menu/Next", "click Menu/Next");
         Assert.Equal(2, menu.GetInteger("ScreenIndex"));
         Assert.Equal(true, menu.parameters["HeaderOn"]);
         Do("click Menu/Popup", "click Menu/Next");
@@ -142,7 +143,7 @@ public class MenuTests : Play
     [Fact]
     public void DebugPanelShowsLogsUntilClosed()
     {
-        Do("wait 0.1");
+        Do("wait 1.2");
         Debug.LogError("broken");
         Assert.True(Active("Debug/Panel"));
         Assert.Contains("[Error] broken", Get<Text>("Debug/Panel/Log").text);
