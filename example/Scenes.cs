@@ -265,7 +265,7 @@ public static class Scenes
 
     /// <summary>
     /// Field NUMBER on the board, with its QR text (and image target for an AR field), and its
-    /// content object, saved inactive.
+    /// content object, saved active on an AR field (the field hides it when it starts), else inactive.
     /// </summary>
     private static GameObject Field(int number, string content, UnityAction<int> end, UnityAction<int> afterDice = null, bool ar = false, bool negativeQR = false)
     {
@@ -281,7 +281,7 @@ public static class Scenes
             field.imageTarget.transform.position = new Vector3(number, 0, 0);
             field.imageTarget.gameObject.AddComponent<CustomTrackableEventHandler>();
         }
-        return Obj(content, field.gameObject, false);
+        return Obj(content, field.gameObject, ar);
     }
 
     private static void ShowDice(int value) => showDice.Show();

@@ -18,7 +18,7 @@ public class FieldARContent : MonoBehaviour
     private Animator contentAnimator;
     private MegaPointCache[] pointCacheAnimators;
 
-    public void Start()
+    public void Awake()
     {
         contentAnimator = GetComponentInChildren<Animator>(true);
         pointCacheAnimators = GetComponentsInChildren<MegaPointCache>(true);

@@ -20,7 +20,7 @@ public class FieldCinema : MonoBehaviour
     private Animator contentAnimator;
     private bool isFinished;
 
-    public void Start()
+    public void Awake()
     {
         vp = GetComponent<VideoPlayer>();
         vp.url = Application.streamingAssetsPath + "/" + videoURL;

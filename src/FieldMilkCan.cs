@@ -23,7 +23,7 @@ public class FieldMilkCan : MonoBehaviour
     private Animator contentAnimator;
     private int selectedMail;
 
-    public void Start()
+    public void Awake()
     {
         contentAnimator = contentAR.GetComponentInChildren<Animator>(true);
 

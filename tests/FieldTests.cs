@@ -103,6 +103,7 @@ public class FieldTests : Play
     public void ArContentPlaysOnlyWhileTheMarkerIsSeen()
     {
         Open(5);
+        Assert.DoesNotContain("Exception", Printed());
         Do("click Board/Field05/ARContent/Popup/Start");
         Assert.True(Active("Board/Field05/ARContent/Model"));
         Assert.Equal(0f, Get<Animator>("Board/Field05/ARContent/Model").speed);
