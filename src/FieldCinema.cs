@@ -62,7 +62,10 @@ public class FieldCinema : MonoBehaviour
 
             contentAnimator.speed = 1;
 
-            vp.Play();
+            if (videoPlane.activeSelf)
+            {
+                vp.Play();
+            }
 
             btnNext.SetActive(isAnimEnded);
         }

@@ -124,8 +124,10 @@ public class FieldTests : Play
     public void CinemaPlaysTheVideoWhileTheMarkerIsSeen()
     {
         Open(9);
-        Do("click Board/Field09/Cinema/UI/Start");
         var video = Get<VideoPlayer>("Board/Field09/Cinema");
+        Do("key T");
+        Assert.False(video.isPlaying);
+        Do("key G", "click Board/Field09/Cinema/UI/Start");
         Assert.EndsWith("StreamingAssets/cinema.mp4", video.url);
         Assert.False(video.isPlaying);
         Do("key T");
