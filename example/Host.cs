@@ -149,14 +149,15 @@ public class Host
     }
 
     /// <summary>
-    /// A touch drag across the screen, read as the mouse too, as on a phone.
+    /// A touch drag across the screen, read as the mouse too, as on a phone; under half a frame's
+    /// time it is a tap, pressed and released in one frame.
     /// </summary>
     private void Swipe(Vector2 from, Vector2 to, float seconds)
     {
-        var frames = Math.Max(1, (int)Math.Round(seconds / frameTime));
+        var frames = (int)Math.Round(seconds / frameTime);
         for (var i = 0; i <= frames; i++)
         {
-            var at = new Vector2(from.x + (to.x - from.x) * i / frames, from.y + (to.y - from.y) * i / frames);
+            var at = frames == 0 ? from : new Vector2(from.x + (to.x - from.x) * i / frames, from.y + (to.y - from.y) * i / frames);
             Input.mousePosition = at;
             if (i == 0) Input.mouseButtonDown = 0;
             if (i == frames) Input.mouseButtonUp = 0;

@@ -58,7 +58,7 @@ public class Dice : MonoBehaviour
         if (Input.GetMouseButtonUp(0))
         {
             Vector2 throwVector = new Vector2((Input.mousePosition.x - onTouchPos.x) / Screen.width, (Input.mousePosition.y - onTouchPos.y) / Screen.height);
-            throwVector /= (Time.time - onTouchTime);
+            throwVector /= Mathf.Max(Time.time - onTouchTime, Time.deltaTime);
 
             if (throwVector.magnitude < 0.5f) { return; }
 

@@ -56,7 +56,7 @@ public class BoardTests : Play
         Scan("field00");
         Do("click Board/Field00/Start/Go");
         Assert.True(Active("Dice/DiceUI"));
-        Do("swipe 540 300 540 400 1", "wait 3");
+        Do("swipe 540 300 540 400 1", "swipe 540 300 540 300 0", "wait 3");
         Assert.True(Active("Dice/DiceUI"));
         Do("swipe 540 300 560 1700 0.25");
         Assert.False(Active("Dice/DiceUI"));

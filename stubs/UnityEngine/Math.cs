@@ -141,6 +141,7 @@ namespace UnityEngine
 
         public static int Clamp(int value, int min, int max) => Math.Clamp(value, min, max);
         public static float Clamp01(float value) => Math.Clamp(value, 0, 1);
+        public static float Max(float a, float b) => Math.Max(a, b);
     }
 
     public static class Random
