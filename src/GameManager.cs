@@ -284,6 +284,12 @@ public class GameManager : MonoBehaviour
             actualFieldNumber = FieldManager.Instance.GetFieldList().Count - 1;
         }
 
+        //Before the start field
+        if (actualFieldNumber < 0)
+        {
+            actualFieldNumber = 0;
+        }
+
         int round = actualFieldNumber / FieldManager.Instance.GetFieldList().Count + 1;
         int field = actualFieldNumber % FieldManager.Instance.GetFieldList().Count;
 

@@ -81,6 +81,10 @@ public class FieldTests : Play
         Spin(2);
         Do("click Board/Field11/Wheel/BackByName/OK");
         Assert.Equal("Lépj vissza 4 mezőt!", Label());
+        Do("back", "wait 2.5", "type Menu/Name Kovács Annamária");
+        Spin(2);
+        Do("click Board/Field11/Wheel/BackByName/OK");
+        Assert.Equal("Lépj vissza 11 mezőt!", Label());
     }
 
     [Fact]
