@@ -32,7 +32,7 @@ public class FieldScrollPic : MonoBehaviour
     public void OnEnable()
     {
 		Resources.UnloadUnusedAssets ();
-        textTimer.text = searchTime.ToString("00:00");
+        textTimer.text = System.TimeSpan.FromSeconds(System.Math.Round(searchTime)).ToString(@"mm\:ss");
 
         ScrollPicGameManager.ScrollPicGameContent content = ScrollPicGameManager.Instance.GetNewContent();
 
@@ -93,13 +93,13 @@ public class FieldScrollPic : MonoBehaviour
         Vector2 randomArea = new Vector2((transformPicture.sizeDelta.x - Screen.width) / 2, (transformPicture.sizeDelta.y - Screen.height) / 2);
 
         transformPicture.anchoredPosition = new Vector2(Random.Range(-randomArea.x, randomArea.x), Random.Range(-randomArea.y, randomArea.y));
-        textTimer.text = searchTime.ToString("00:00");
+        textTimer.text = System.TimeSpan.FromSeconds(System.Math.Round(searchTime)).ToString(@"mm\:ss");
 
         float timer = Time.time;
 
         while (Time.time - timer < searchTime && !targetFinded)
         {
-            textTimer.text = (searchTime - (Time.time - timer)).ToString("00:00");
+            textTimer.text = System.TimeSpan.FromSeconds(System.Math.Round(searchTime - (Time.time - timer))).ToString(@"mm\:ss");
             yield return null;
         }
 
