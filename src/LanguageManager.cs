@@ -87,6 +87,7 @@ public class LanguageManager
 
                 while (!www.isDone) { }
                 data = www.bytes;
+                www.Dispose();
             }
             else
             {

@@ -145,6 +145,10 @@ namespace UnityEngine
 
         public bool isDone => true;
         public byte[] bytes { get; }
+
+        public void Dispose()
+        {
+        }
     }
 
     public class Camera : Behaviour
