@@ -35,6 +35,6 @@ public class MenuUIAnimHelper : MonoBehaviour
 
     private void CheckHeader()
     {
-        GetComponent<Animator>().SetBool("HeaderOn", screenIndex > 1 && screenIndex < 6);
+        GetComponent<Animator>().SetBool("HeaderOn", screenIndex > 1 && screenIndex < screenCount);
     }
 }
