@@ -20,7 +20,7 @@ public class FieldManager : MonoBehaviour
     void Awake()
     {
         instance = this;
-        gameFields = FindObjectsOfType<Field>().ToList().OrderBy(x => x.number).ToList();
+        gameFields = FindObjectsOfType<Field>().OrderBy(x => x.number).ToList();
     }
 
     public string GetNamedField(string qr)

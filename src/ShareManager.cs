@@ -24,7 +24,7 @@ public class ShareManager : MonoBehaviour
         {
 
             FBShareComposer _shareComposer = new FBShareComposer();
-            _shareComposer.URL = "https://campaign-site.example/" + Config.DEFAULT_LANGUAGE.ToString();
+            _shareComposer.URL = "https://campaign-site.example/" + Config.DEFAULT_LANGUAGE;
 
             NPBinding.Sharing.ShowView(_shareComposer, OnFinishedSharing);
         }
